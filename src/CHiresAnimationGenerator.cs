@@ -20,6 +20,7 @@ public class CHiresAnimationGenerator : MonoBehaviour
             Time.timeScale = _TimeScale;
             _Recording = true;
             _RecordingTime = Time.time;
+            _ImageIndex = 0;
             _TakeIndex++;
         }
         if (Input.GetKeyDown(KeyCode.F10) && _Recording == true)
@@ -39,8 +40,7 @@ public class CHiresAnimationGenerator : MonoBehaviour
             }
             if (currentIndex > _ImageIndex)
             {
-                // The frame index carries over into the next take, so a new take starts counting
-                // from the last frame.
+                // Each take counts its frames from the start, as F9 resets the index.
                 _ImageIndex = currentIndex;
                 _ScreenShotMaker.TakeHiResShot(string.Format("Take{0:00}_frame{1:000}", _TakeIndex, _ImageIndex));
             }
