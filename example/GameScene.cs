@@ -221,11 +221,12 @@ public class GameScene
         switch (words[0])
         {
             case "tap":
-                GameObject target = GameObject.Find(argument);
-                FUIWidget widget = target == null ? null : target.GetComponent<FUIWidget>();
+                // The current screen lies on top and takes the touches.
+                FUIWidget widget = GameObject.All.Where(o => o.name == argument && o.activeInHierarchy && IsOnCurrentScreen(o.transform))
+                    .Select(o => o.GetComponent<FUIWidget>()).FirstOrDefault(w => w != null);
                 if (widget == null)
                 {
-                    Console.WriteLine("No " + argument + " to tap on the screen");
+                    Console.WriteLine("No " + argument + " to tap on the current screen");
                     break;
                 }
                 widget.OnPress(true);
@@ -314,6 +315,11 @@ public class GameScene
                 Console.WriteLine(line);
             }
         }
+    }
+
+    private bool IsOnCurrentScreen(Transform shown)
+    {
+        return shown == Logic._CurrentScreen.transform || (shown.parent != null && IsOnCurrentScreen(shown.parent));
     }
 
     private T AddScreen<T>(string name) where T : CBaseScreen, new()
