@@ -77,7 +77,7 @@ public class GameScene
         game._GuessLetters = new List<CGuessLetterGUI>();
         for (int i = 0; i < 12; i++)
         {
-            CGuessLetterGUI slot = Item<CGuessLetterGUI>(Button("Slot" + i, g, null, "OnLetterPress"));
+            CGuessLetterGUI slot = Item<CGuessLetterGUI>(Button("Slot" + i, g, null, "OnLetterPress").gameObject);
             slot._Letter = AddText(slot.gameObject, string.Empty);
             slot._Dot = new GameObject("Slot" + i + "Dot");
             slot._Dot.transform.SetParent(slot.transform);
@@ -86,7 +86,7 @@ public class GameScene
         game._Keys = new List<CKeyboardLetterGUI>();
         for (int i = 0; i < 16; i++)
         {
-            CKeyboardLetterGUI key = Item<CKeyboardLetterGUI>(Button("Key" + i, g, null, "OnKeypress"));
+            CKeyboardLetterGUI key = Item<CKeyboardLetterGUI>(Button("Key" + i, g, null, "OnKeypress").gameObject);
             key._Label = AddText(key.gameObject, string.Empty);
             game._Keys.Add(key);
         }
@@ -190,7 +190,7 @@ public class GameScene
         thumbs._Thumbs = new List<CThumbItemGUI>();
         for (int i = 1; i <= 16; i++)
         {
-            CThumbItemGUI thumb = Item<CThumbItemGUI>(Button("Level" + i, t, null, "OnThumbPress", i.ToString()));
+            CThumbItemGUI thumb = Item<CThumbItemGUI>(Button("Level" + i, t, null, "OnThumbPress", i.ToString()).gameObject);
             thumb._Icon = Text("Level" + i + "Solved", thumb.gameObject, "solved").gameObject;
             thumb._Focus = Text("Level" + i + "Current", thumb.gameObject, "current").gameObject;
             thumb._Background = Sprite<FUISolidSprite>("Level" + i + "Background", thumb.gameObject);
@@ -329,16 +329,11 @@ public class GameScene
         return screen;
     }
 
-    private T Item<T>(Component holder) where T : CInteractionBase, new()
-    {
-        T item = holder.gameObject.AddComponent<T>();
-        item._GameLogic = Logic;
-        return item;
-    }
-
     private T Item<T>(GameObject holder) where T : CInteractionBase, new()
     {
-        return Item<T>(holder.transform);
+        T item = holder.AddComponent<T>();
+        item._GameLogic = Logic;
+        return item;
     }
 
     private static GameObject Node(string name, GameObject parent)

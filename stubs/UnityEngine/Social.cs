@@ -40,7 +40,7 @@ namespace UnityEngine
 
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            if (progress >= 100.0 && !Reported.Contains(achievementID))
+            if (!Reported.Contains(achievementID))
             {
                 Reported.Add(achievementID);
             }
