@@ -76,7 +76,8 @@ public class CGameScreen : CBaseScreen
         }
 
         CPlayer player = _GameLogic._Player;
-        if (player._KeyboardLabels == null)
+        // A saved player gives its empty lists back as empty, not null: both mean none.
+        if (player._KeyboardLabels == null || player._KeyboardLabels.Count == 0)
         {
             NewKeyboard(answer);
         }
@@ -86,7 +87,8 @@ public class CGameScreen : CBaseScreen
             _Keys[i]._Label.text = player._KeyboardLabels[i];
             _Keys[i].gameObject.SetActive(true);
         }
-        if (player._RemovedKeyIndices != null)
+        bool removed = player._RemovedKeyIndices != null && player._RemovedKeyIndices.Count > 0;
+        if (removed)
         {
             player._RemovedKeyIndices.ForEach(index => _Keys[index].gameObject.SetActive(false));
             _GameLogic._HintsScreen.SetUsedRemoveLetters();
@@ -96,7 +98,7 @@ public class CGameScreen : CBaseScreen
             ExposeLetter(_GuessLetters[player._ExposedLetterIndex.Value]);
             _GameLogic._HintsScreen.SetUsedExpose();
         }
-        if (player._RemovedKeyIndices == null && !player._LettersExposed)
+        if (!removed && !player._LettersExposed)
         {
             _GameLogic._HintsScreen.ResetHints();
         }

@@ -101,6 +101,18 @@ public class GameTests : SceneTest
     }
 
     [Fact]
+    public void ARestartRightAfterASolveGoesOnWithANewKeyboardAndFreeHints()
+    {
+        Player._Coins = 10;
+        TypeLetters(Answer());
+        Restart();
+        Assert.Equal("LIGHTHOUSE", Answer());
+        Assert.Equal(16, Game._Keys.Count(k => k.gameObject.activeSelf && k._Label.text != ""));
+        Run("tap Hints");
+        Assert.All(Logic._HintsScreen._UseButtons.Take(2), b => Assert.Equal(1f, b._Sprite._Color.a));
+    }
+
+    [Fact]
     public void TheMenuReachesEachOfItsItems()
     {
         Run("tap Menu");
