@@ -170,6 +170,9 @@ public class GameScene
         EmailBox._NormalColor = Color.white;
         EmailBox._FocusColor = new Color(1f, 1f, 0.6f, 1f);
         EmailBox.gameObject.AddComponent<BoxCollider2D>();
+        EmailBox._OnFocus = new FUIEventHandler { _Target = s, _Method = "OnEmailFocus" };
+        settings._EmailBox = EmailBox;
+        settings._BackendHelper = Backend;
 
         CShopScreen shop = Logic._ShopScreen = AddScreen<CShopScreen>("ShopScreen");
         GameObject sh = shop.gameObject;
@@ -253,8 +256,10 @@ public class GameScene
                 }
                 break;
             case "wait":
+                // Real time passes too, so that a network answer can come in meanwhile.
                 for (float waited = 0f; waited < float.Parse(argument); waited += 1f / 30f)
                 {
+                    System.Threading.Thread.Sleep(1000 / 30);
                     Engine.RunFrame(1f / 30f);
                 }
                 return;

@@ -12,6 +12,8 @@ public class CSettingsScreen : CBaseScreen
     public CSlideButton _FacebookSlide;
     public FUIButton _LinkButton;
     public FUIButton _MenuLargeCollider;
+    public FUITextbox _EmailBox;
+    public CBackendHelper _BackendHelper;
     
     private bool openingFB = false;
     private bool leftApp = false;
@@ -190,6 +192,29 @@ public class CSettingsScreen : CBaseScreen
     {
         CAudioManager.PlayMenuClick();
         _GameLogic._Etcetera.OpenEmailComposer(CEtcetera.EmailType.Suggest);
+    }
+    
+    /// <summary>
+    /// The e-mail box's focus handler: when the box lets go of focus, its address is stored.
+    /// </summary>
+    public void OnEmailFocus(bool focused)
+    {
+        if (!focused)
+        {
+            _BackendHelper.StoreEmail(_EmailBox.GetText(), OnEmailStored);
+        }
+    }
+    
+    private void OnEmailStored(int status)
+    {
+        if (status == 200)
+        {
+            _GameLogic._Etcetera.ShowPopUp("E-mail", "Your e-mail has been stored.", "Ok", false);
+        }
+        else
+        {
+            _GameLogic._Etcetera.ShowPopUp("E-mail", "Your e-mail could not be stored.", "Ok", false);
+        }
     }
     
     public void OnIconicLink()

@@ -76,26 +76,44 @@ public class ServiceTests : SceneTest
         return port;
     }
 
+    /// <summary>
+    /// Types the address into the settings' e-mail box and waits for the pop-up that tells the result.
+    /// </summary>
+    private string EnterEmail(string email)
+    {
+        Printed();
+        Run("tap EmailBox", "type " + email);
+        string printed = string.Empty;
+        for (int i = 0; !printed.Contains("(alert)") && i < 500; i++)
+        {
+            Engine.RunFrame(0.01f);
+            Thread.Sleep(10);
+            printed += Printed();
+        }
+        return printed;
+    }
+
     [Fact]
-    public void StoreEmailReachesTheBackend()
+    public void TheEmailBoxStoresItsAddressAtTheBackend()
     {
         int port = FreePort();
         BackendServer server = new BackendServer(port);
         Scene.Backend._ServerUrl = "http://127.0.0.1:" + port;
+        Run("tap Menu", "tap Settings");
         try
         {
-            Assert.Equal(200, Call(done => Scene.Backend.StoreEmail("player+1@mail.example", done)));
-            Assert.Equal(new[] { "player+1@mail.example" }, server.Emails);
-            Assert.Equal(400, Call(done => Scene.Backend.StoreEmail("", done)));
-            Assert.Equal(400, Call(done => Scene.Backend.StoreEmail(null, done)));
+            Assert.Contains("has been stored", EnterEmail("player+1@mail.example"));
+            Assert.Contains("has been stored", EnterEmail("second@mail.example"));
+            Assert.Equal(new[] { "player+1@mail.example", "second@mail.example" }, server.Emails);
+            Assert.Contains("could not be stored", EnterEmail(""));
             Assert.Equal(401, Call(done => Scene.Backend.Get("storeEmail?email=a@b.example", done)));
-            Assert.Single(server.Emails);
+            Assert.Equal(2, server.Emails.Count);
         }
         finally
         {
             server.Stop();
         }
-        Assert.Equal(-1, Call(done => Scene.Backend.StoreEmail("late@mail.example", done)));
+        Assert.Contains("could not be stored", EnterEmail("late@mail.example"));
     }
 
     [Fact]
