@@ -398,16 +398,18 @@ public class GameScene
     {
         GameObject f = screen.gameObject;
         screen._SelectedCount = Text(prefix + "Count", f, "0");
-        string[] names = { "Alex", "Sam", "Kim" };
-        for (int i = 0; i < names.Length; i++)
+        screen._Friends = new List<CFriendItemGUI>();
+        for (int i = 1; i <= 5; i++)
         {
-            CFriendItemGUI friend = Item<CFriendItemGUI>(Node(prefix + (i + 1), f));
-            friend._Name = AddText(friend.gameObject, names[i]);
-            friend._CheckBox = Node(prefix + (i + 1) + "Check", friend.gameObject).AddComponent<FUICheckbox>();
+            CFriendItemGUI friend = Item<CFriendItemGUI>(Node(prefix + i, f));
+            friend._Name = AddText(friend.gameObject, string.Empty);
+            friend._CheckBox = Node(prefix + i + "Check", friend.gameObject).AddComponent<FUICheckbox>();
             friend._CheckBox._OnCheckedChange = new FUIEventHandler { _Target = friend.gameObject, _Method = "OnCheckedChange" };
-            friend._CheckBox._Tick = Text(prefix + (i + 1) + "Tick", friend._CheckBox.gameObject, "ticked").gameObject;
+            friend._CheckBox._Tick = Text(prefix + i + "Tick", friend._CheckBox.gameObject, "ticked").gameObject;
             friend._CheckBox._Tick.SetActive(false);
+            screen._Friends.Add(friend);
         }
+        Button(prefix + "sSend", f, f, "OnSend", "Send");
         Button(prefix + "sBack", f, f, "OnBack", "Back");
         return screen;
     }

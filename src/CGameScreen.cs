@@ -227,12 +227,31 @@ public class CGameScreen : CBaseScreen
     }
 
     /// <summary>
-    /// The unlock form's button: the friends who can unlock the new puzzles.
+    /// The unlock form's button: the friends who can unlock the new puzzles. As from the menu, they
+    /// need the player's opt-in and a live session; otherwise they open once a login succeeds.
     /// </summary>
     public void OnUnlockFriends()
     {
         _UnlockForm.SetActive(false);
-        _GameLogic.FoldInHorizontal(_GameLogic._FriendsUnlockScreen, false);
+        if (_GameLogic._Player._FacebookActive && _GameLogic._Facebook.IsLoggedIn)
+        {
+            _GameLogic.FoldInHorizontal(_GameLogic._FriendsUnlockScreen, false);
+        }
+        else
+        {
+            _GameLogic._Facebook.LoginEvent += OnUnlockFBLogin;
+            _GameLogic._Facebook.Login();
+        }
+    }
+
+    private void OnUnlockFBLogin(bool loggedIn)
+    {
+        if (loggedIn)
+        {
+            _GameLogic._Player._FacebookActive = true;
+            _GameLogic.FoldInHorizontal(_GameLogic._FriendsUnlockScreen, false);
+        }
+        _GameLogic._Facebook.LoginEvent -= OnUnlockFBLogin;
     }
 
     /// <summary>

@@ -146,10 +146,32 @@ public class GameTests : SceneTest
     }
 
     [Fact]
-    public void NoBadgeOnceEveryUpdatePackIsUnlocked()
+    public void AskingFriendsFromTheUnlockFormOpensTheNextPackAndFromTheMenuOnlySends()
     {
-        Player._UpdatePacksUnlocked = 1;
-        Run("tap Menu");
+        Run("tap Menu", "tap Friends", "tap Friend2Check", "tap FriendsSend");
+        Assert.Contains("(Facebook request sent to Sam)", Printed());
+        Assert.Same(Logic._MenuScreen, Logic._CurrentScreen);
+        Assert.Equal(0, Player._UpdatePacksUnlocked);
+
+        Player._Progress = 12;
+        Player._Coins = 30;
+        Player._KeyboardLabels = null;
+        Logic.SavePlayer();
+        Restart();
+        Run("tap Hints", "tap Solve", "tap Menu", "tap NewPuzzles", "tap Unlock", "tap UnlockFriendsSend");
+        Assert.DoesNotContain("request sent", Printed());
+        Assert.Equal(0, Player._UpdatePacksUnlocked);
+        Run("tap UnlockFriend1Check", "tap UnlockFriend3Check", "tap UnlockFriendsSend");
+        Assert.Contains("(Facebook request sent to Alex, Kim)", Printed());
+        Assert.Same(Game, Logic._CurrentScreen);
+        Assert.Equal("WINDMILL", Answer());
+        Assert.True(Shown("Hints"));
+
+        Restart();
+        Assert.Equal("WINDMILL", Answer());
+        Run("tap Levels");
+        Assert.True(Shown("Level12Solved") && Shown("Level13Current") && Shown("Level16"));
+        Run("key Escape", "tap Menu");
         Assert.False(Shown("NewPuzzles"));
     }
 
