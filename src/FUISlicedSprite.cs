@@ -58,21 +58,21 @@ public class FUISlicedSprite : FUISpriteBase
             _Mesh.vertices = new Vector3[] { 
                 (new Vector3(0, 0, 0)) + AnchorOffset, 										// 0
                 (new Vector3(Left, 0, 0)) + AnchorOffset, 									// 1
-                (new Vector3(0, Top, 0)) + AnchorOffset, 									// 2
-                (new Vector3(Left, Top, 0)) + AnchorOffset, 								// 3
+                (new Vector3(0, Bottom, 0)) + AnchorOffset, 									// 2
+                (new Vector3(Left, Bottom, 0)) + AnchorOffset, 								// 3
 
                 (new Vector3(_Width - Right, 0, 0)) + AnchorOffset, 						// 4
                 (new Vector3(_Width, 0, 0)) + AnchorOffset, 								// 5
-                (new Vector3(_Width - Right, Top, 0)) + AnchorOffset, 						// 6
-                (new Vector3(_Width, Top, 0)) + AnchorOffset, 								// 7
+                (new Vector3(_Width - Right, Bottom, 0)) + AnchorOffset, 						// 6
+                (new Vector3(_Width, Bottom, 0)) + AnchorOffset, 								// 7
 
-                (new Vector3(0, _Height - Bottom, 0)) + AnchorOffset, 						// 8
-                (new Vector3(Left, _Height - Bottom, 0)) + AnchorOffset, 					// 9
+                (new Vector3(0, _Height - Top, 0)) + AnchorOffset, 						// 8
+                (new Vector3(Left, _Height - Top, 0)) + AnchorOffset, 					// 9
                 (new Vector3(0, _Height, 0)) + AnchorOffset, 								// 10
                 (new Vector3(Left, _Height, 0)) + AnchorOffset, 							// 11
 
-                (new Vector3(_Width - Right, _Height - Bottom, 0)) + AnchorOffset, 			// 12
-                (new Vector3(_Width, _Height - Bottom, 0)) + AnchorOffset, 					// 13
+                (new Vector3(_Width - Right, _Height - Top, 0)) + AnchorOffset, 			// 12
+                (new Vector3(_Width, _Height - Top, 0)) + AnchorOffset, 					// 13
                 (new Vector3(_Width - Right, _Height, 0)) + AnchorOffset, 					// 14
                 (new Vector3(_Width, _Height, 0)) + AnchorOffset, 							// 15
             };

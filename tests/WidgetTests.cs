@@ -45,6 +45,18 @@ public class WidgetTests : SceneTest
         Assert.Equal(5f, vertices[5].x - vertices[4].x);
         Assert.Equal(5f, vertices[2].y - vertices[0].y);
 
+        FUISlicedSprite uneven = new GameObject("Uneven").AddComponent<FUISlicedSprite>();
+        uneven._Atlas = sliced._Atlas;
+        uneven._Atlas._Sprites.Add(new CSpriteInfo { _GUID = "uneven", _Left = 8, _Right = 8, _Top = 12, _Bottom = 4, _Dimensions = new Vector2(64, 64) });
+        uneven._SpriteGUID = "uneven";
+        Engine.RunFrame(0.1f);
+        uneven.SetWidth(100f);
+        uneven.SetHeight(100f);
+        Vector3[] rows = MeshOf(uneven).vertices;
+        Vector2[] uv = MeshOf(uneven).uv;
+        Assert.Equal(new[] { 4f, 12f }, new[] { rows[2].y - rows[0].y, rows[10].y - rows[8].y });
+        Assert.Equal(new[] { 4f, 12f }, new[] { (uv[2].y - uv[0].y) * 512f, (uv[10].y - uv[8].y) * 512f });
+
         sliced.SetWidth(100f);
         float[][] offsets =
         {
