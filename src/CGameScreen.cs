@@ -239,6 +239,7 @@ public class CGameScreen : CBaseScreen
         }
         else
         {
+            _GameLogic._Facebook.LoginEvent -= OnUnlockFBLogin;
             _GameLogic._Facebook.LoginEvent += OnUnlockFBLogin;
             _GameLogic._Facebook.Login();
         }

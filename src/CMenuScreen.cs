@@ -64,8 +64,8 @@ public class CMenuScreen : CBaseScreen
         }
         else
         {
-            // The handler is added on every failed check and removed only when its callback runs,
-            // so two taps before a login result register it twice.
+            // Removed first, so two taps before a login result register the handler once.
+            _GameLogic._Facebook.LoginEvent -= OnMenuFBLogin;
             _GameLogic._Facebook.LoginEvent += OnMenuFBLogin;
             _GameLogic._Facebook.Login();
         }

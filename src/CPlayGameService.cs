@@ -186,13 +186,15 @@ public class CPlayGameService : MonoBehaviour
 			Social.ShowAchievementsUI();
 		} else {
 			// The handler opens the achievements screen only after sign-in succeeds; on failure
-			// nothing is shown.
+			// nothing is shown. It is added once however often this is called, and removed when it runs.
+			AuthenticationResult -= OnAuthenticationShowAchievements;
 			AuthenticationResult += OnAuthenticationShowAchievements;
 			Authenticate();
 		}
 	}
 
 	private void OnAuthenticationShowAchievements(bool done) {
+		AuthenticationResult -= OnAuthenticationShowAchievements;
 		if(done) {
 			Social.ShowAchievementsUI();
 		}
