@@ -68,7 +68,7 @@ public class FUITextbox : FUIWidget
             TouchScreenKeyboard.hideInput = true;
             // hideInput is set first so the keyboard opens without its own input line, seeded with
             // the current value.
-            _Keyboard = TouchScreenKeyboard.Open(_Value, TouchScreenKeyboardType.Default, false, false, true, true);
+            _Keyboard = TouchScreenKeyboard.Open(_Value, TouchScreenKeyboardType.Default, false, false, _Password, true);
         }
     }
 
@@ -95,8 +95,9 @@ public class FUITextbox : FUIWidget
                 if (_Keyboard.done)
                 {
                     // When the keyboard finishes, focus is released and Update closes it next
-                    // frame.
+                    // frame; the text is set again so an empty box shows its placeholder.
                     SetFocus(false);
+                    SetText(_Value);
                 }
             }
         }
