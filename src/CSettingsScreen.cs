@@ -152,7 +152,6 @@ public class CSettingsScreen : CBaseScreen
         // change here.
         if (result.Equals("Reset now!"))
         {
-            int currentProgress = _GameLogic._Player._Progress;
             // Progress restarts at level 1, and per-level keyboard state is cleared so the old
             // level's letters are not reused.
             _GameLogic._Player._Progress = 1;
