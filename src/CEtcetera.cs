@@ -46,7 +46,7 @@ public class CEtcetera : MonoBehaviour
     /// </summary>
     public void ShowPopUp(string title, string message, string button, bool reportClick)
     {
-        NativeAlert.Show(title, message, new[] { button }, reportClick ? OnAlertButton : (Action<string>)null);
+        NativeAlert.Show(title, message, new[] { button }, reportClick ? OnAlertButton : null);
     }
 
     private void OnAlertButton(string label)
